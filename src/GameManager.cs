@@ -536,7 +536,7 @@ public  class GameManager:MonoBehaviour {
         int totlalDistance = PlayerPrefsX.GetIntArray(GlobalVariables.PlayerTotalDistance)[0] + distance;
         PlayerPrefsX.SetIntArray(GlobalVariables.PlayerTotalDistance, new int[] { totlalDistance });
 
-        GUIManager.SetGameScore(bestScore, mostCoin, farthestDistance, totlalCoins, totlalDistance,totalLap);
+        GUIManager.SetGameScore(bestScore, mostCoin, farthestDistance, totlalCoins, totlalDistance,mostLap);
 
     }
     //游戏初始化
@@ -617,7 +617,13 @@ public enum PropType
      */
     FUNNEL,
 
-    MAGNET
+    MAGNET,
+
+    // 商店里可购买的道具，值即PropKey和GamePropConfig的下标
+    吸铁石 = 0,
+    火箭 = 1,
+    保护罩 = 2,
+    沙漏 = 3
 };
 public class Prop
 {
@@ -854,6 +860,42 @@ public class NewPlayerGuide : MonoBehaviour
         WaveWarming3,
         WaveWarming4,
         GotoNextGuider,
+        Barrier_Candy,
+        Barrier_Police,
+        Barrier_Right,
+        Barrier_Left,
+        Barrier_Dog,
+        Barrier_Teddy,
+        Barrier_Fish,
+        Barrier_Sort,
+        Barrier_Granny,
+        Barrier_Cars,
+        Barrier_Token_Bonus_X,
+        Barrier_Token_Circle,
+        Barrier_Token_ThreeLine,
+        Barrier_Token_Jump,
+        Bonus_Cube,
+        Nurse,
+    };
+
+    //避让型障碍物（换道躲开）
+    public enum BarrierNames_Avoid
+    {
+        Barrier_Avoid_Dog,
+        Barrier_Avoid_Granny,
+        Barrier_Avoid_Candy,
+        Barrier_Avoid_Fish,
+        Barrier_Avoid_Teddy,
+        Nurse,
+    };
+
+    //直接型障碍物（跳过或者滑过）
+    public enum BarrierNames_Direct
+    {
+        Barrier_Stand,
+        Barrier_Stand_Plus,
+        Jump_Barrier_Left,
+        Jump_Barrier_Right,
     };
 
     public enum BarrierDirectTypes

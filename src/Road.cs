@@ -1377,3 +1377,13 @@ public class Road : MonoBehaviour {
         return val;
 	}
 }
+
+/// <summary>
+/// 道路允许转弯的方向
+/// </summary>
+public enum AllowTurnDirection
+{
+	None,
+	Left,
+	Right
+}

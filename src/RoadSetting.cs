@@ -16,3 +16,13 @@ public class RoadSetting : MonoBehaviour
     /// </summary>
     public int RoadSize = 88;//サイズ(正方形)
 }
+
+/// <summary>
+/// 道路的方向：下一段道路接在前方、左侧还是右侧
+/// </summary>
+public enum RoadDirection
+{
+    Forward,
+    Left,
+    Right
+}
