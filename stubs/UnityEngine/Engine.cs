@@ -55,12 +55,17 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.Advance(dt);
-            foreach (MonoBehaviour mb in Behaviours())
+            // Behaviours made during a Start get theirs in the same pass, before any Update.
+            for (bool started = true; started; )
             {
-                if (mb.live && !mb.started)
+                started = false;
+                foreach (MonoBehaviour mb in Behaviours())
                 {
-                    mb.started = true;
-                    Call(mb, "Start", null, false);
+                    if (mb.live && !mb.started)
+                    {
+                        mb.started = started = true;
+                        Call(mb, "Start", null, false);
+                    }
                 }
             }
             Triggers();
