@@ -132,6 +132,11 @@ public static class Program
             "player {0}: {1}, lives {2}, lap {3}, meters {4:F1}, score {5:F0}, coins {6}, lane {7}, height {8:F2}",
             player.CharacterType, player.IsAlive() ? "alive" : "not in control", state.Life, state.Lap,
             player.CurrentMeters, player.CurrentScores, player.CurrentCoins, player.Lane, player.transform.position.y);
+        PlayerEffect effect = player.PlayerEffect;
+        if (effect.PropMagnet.active) text.Append(", magnet");
+        if (effect.PropProtect.active) text.Append(", shield");
+        if (effect.PropRocket.enabled) text.Append(", rocket");
+        if (effect.GlideSmook.active) text.Append(", gliding");
         return text.ToString();
     }
 }
