@@ -32,9 +32,9 @@ public class iTween : MonoBehaviour
     /// <summary>Stops the target's tweens of that type ("value").</summary>
     public static void Stop(GameObject target, string type)
     {
-        foreach (iTween tween in target.GetComponentsInChildren<iTween>())
+        foreach (Component component in target.components)
         {
-            if (tween.gameObject != target || tween.type != type) continue;
+            if (!(component is iTween tween) || tween.type != type) continue;
             tween.stopped = true;
             Destroy(tween);
         }

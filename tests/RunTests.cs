@@ -187,8 +187,11 @@ public class RunTests : GameTest
         Ahead(Game.ItemProtection, 0, 1);
         Ahead(Game.ItemDog, 0, 4);
         Do("wait 0.6");
+        Assert.Equal(3, Game.PlayerVarManager.Life);
+        Do("wait 8.2");
         Assert.True(Player.PlayerEffect.PropProtect.active);
-        Game.PlayerVarManager.ProtectVar.ProtectMeters = 0;
+        Do("wait 0.5");
+        Assert.False(Player.PlayerEffect.PropProtect.active);
         Ahead(Game.ItemRocket, 0, 1);
         Ahead(Game.ItemDog, 0, 4);
         Do("wait 0.6");
