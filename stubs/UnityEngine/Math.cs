@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
 
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -180,7 +178,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Seedable; integer Range excludes the upper bound, float Range includes it.</summary>
+    /// <summary>Seedable; Range excludes the upper bound.</summary>
     public static class Random
     {
         static System.Random s_Random = new System.Random();
@@ -190,11 +188,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : s_Random.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_Random.NextDouble() * (max - min);
         }
     }
 
