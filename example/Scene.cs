@@ -312,8 +312,6 @@ public static class Scene
 
         GameObject lap = gui.LapObject = Make("LapGUI", ui);
         gui.LapText = Label("LapText", lap);
-        gui.LapText1 = Label("LapText1", lap);
-        gui.CoverObject = Make("Cover", ui);
 
         // The new-player guides are shown by the obstacles that need them.
         GameObject[] guides = new GameObject[5];
