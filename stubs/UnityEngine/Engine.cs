@@ -55,11 +55,15 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.Advance(dt);
-            // Behaviours made during a Start get theirs in the same pass, before any Update.
-            for (bool started = true; started; )
+            // Behaviours made during a Start get theirs in the same pass, before any Update. The
+            // last pass's list serves Update and LateUpdate: what is made after it is not started.
+            List<MonoBehaviour> behaviours;
+            bool started;
+            do
             {
                 started = false;
-                foreach (MonoBehaviour mb in Behaviours())
+                behaviours = Behaviours();
+                foreach (MonoBehaviour mb in behaviours)
                 {
                     if (mb.live && !mb.started)
                     {
@@ -67,12 +71,12 @@ namespace UnityEngine
                         Call(mb, "Start", null, false);
                     }
                 }
-            }
+            } while (started);
             Triggers();
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in behaviours)
                 if (mb.live && mb.started) Call(mb, "Update", null, false);
             RunCoroutines();
-            foreach (MonoBehaviour mb in Behaviours())
+            foreach (MonoBehaviour mb in behaviours)
                 if (mb.live && mb.started) Call(mb, "LateUpdate", null, false);
             foreach (Object o in s_ToDestroy.ToArray())
             {
