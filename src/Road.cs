@@ -1225,7 +1225,7 @@ public class Road : MonoBehaviour {
 					child.gameObject.SetActiveRecursively(false);
 				} else if (child.gameObject.name.Equals("JumpBroad1")) {
 					child.gameObject.SetActiveRecursively(false);
-				} else if (child.gameObject.name.Equals("JumpBroad2")) {
+				} else if (child.gameObject.name.Equals("JumpBroad3")) {
 					child.gameObject.SetActiveRecursively(false);
 				}
 			}
