@@ -130,12 +130,12 @@ public class GameGUIManager : MonoBehaviour
         // Any failure in the ad calls is swallowed so the menu still opens.
         try
         {
-            int rannum = AdProbality.Instance.GetADProbality("gamestart");
+            int adProbability = AdProbality.Instance.GetADProbality("gamestart");
             // Random.Range with int bounds excludes the upper bound, giving 1 to 100. A
             // probability of 30 shows the ad on about 30 of 100 starts. 0 never shows it and 100
             // always does.
             int randomnum = Random.Range(1, 101);
-            if (randomnum <= rannum)
+            if (randomnum <= adProbability)
             {
                 AdunionIns.Instance.ShowFullScreenAdCs("gamestart");
             }
@@ -193,25 +193,25 @@ public class GameGUIManager : MonoBehaviour
 
         PropExtractCoin_Buy.OnActived = delegate()
         {
-            m_PropManager.BuyNormalPropsAction(0);;
+            m_PropManager.BuyNormalPropsAction(0);
             return;
         };
 
         PropSpeedUp_Buy.OnActived = delegate()
         {
-            m_PropManager.BuyNormalPropsAction(1);; ;
+            m_PropManager.BuyNormalPropsAction(1);
             return;
         };
 
         PropNoEmemy_Buy.OnActived = delegate()
         {
-            m_PropManager.BuyNormalPropsAction(2);; ;
+            m_PropManager.BuyNormalPropsAction(2);
             return;
         };
 
         PropSlowDown_Buy.OnActived = delegate()
         {
-            m_PropManager.BuyNormalPropsAction(3);; ;
+            m_PropManager.BuyNormalPropsAction(3);
             return;
         };
 
@@ -387,9 +387,9 @@ public class GameGUIManager : MonoBehaviour
             ShowGamePause();
             try
             {
-                int rannum = AdProbality.Instance.GetADProbality("gamepause");
+                int adProbability = AdProbality.Instance.GetADProbality("gamepause");
                 int randomnum = Random.Range(1, 101);
-                if (randomnum <= rannum)
+                if (randomnum <= adProbability)
                 {
                     AdunionIns.Instance.ShowFullScreenAdCs("gamepause");
                 }
@@ -619,9 +619,9 @@ public class GameGUIManager : MonoBehaviour
         {
             try
             {
-                int rannum = AdProbality.Instance.GetADProbality("gameexit");
+                int adProbability = AdProbality.Instance.GetADProbality("gameexit");
                 int randomnum = Random.Range(1, 101);
-                if (randomnum <= rannum)
+                if (randomnum <= adProbability)
                 {
                     AdunionIns.Instance.ShowFullScreenAdCs("gameexit");
                 }
