@@ -465,7 +465,7 @@ public class Road : MonoBehaviour {
 		// (about 31%). On lap 3, they are kept on 30 or more, 71 of 101 (about 70%). Lap 1 never
 		// reaches 2 because maxNum is 1 there. Laps above 3 keep whatever the cap allowed.
 		if (p_lap == 2) {
-			if ((int)p_randomCount == 2) {
+			if (p_randomCount == 2) {
 				int p_value1 = UnityEngine.Random.Range(0, 101);
 				if (p_value1 >= 70) {
 					p_randomCount = 2;
@@ -474,7 +474,7 @@ public class Road : MonoBehaviour {
 				}
 			}
 		} else if (p_lap == 3) {
-			if ((int)p_randomCount == 2) {
+			if (p_randomCount == 2) {
 				int p_value1 = UnityEngine.Random.Range(0, 101);
 				if (p_value1 >= 30) {
 					p_randomCount = 2;
@@ -483,12 +483,12 @@ public class Road : MonoBehaviour {
 				}
 			}
 		} else if (p_lap > 3) {
-			if ((int)p_randomCount == 2) { // 2张
+			if (p_randomCount == 2) { // 2张
 				p_randomCount = 2;
 			}
 		}
-		if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Teddy && p_lap > 3) {
-			if ((int)p_randomCount == 2) { // 2张
+		if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Teddy && p_lap > 3) {
+			if (p_randomCount == 2) { // 2张
 				p_randomCount = 2;
 			}
 		}
@@ -587,10 +587,10 @@ public class Road : MonoBehaviour {
 			// Candy keeps the lateral value but sits at height 30.4. Fish and Nurse ignore the
 			// lateral value and use fixed poses. Fish picks a road side at ±6.5 and turns 180°
 			// when on the positive side.
-			if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Candy) {
+			if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Candy) {
 				tempObject.transform.localPosition = new Vector3(value, 30.4f, 0);
 				tempObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
-			} else if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Fish) {
+			} else if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Fish) {
 				// 小鱼干随机放置在路的一侧
 				int side = UnityEngine.Random.Range(0, 2);
 				if (side == 0) {
@@ -600,11 +600,11 @@ public class Road : MonoBehaviour {
 					tempObject.transform.localPosition = new Vector3(-6.5f, -0.3f, 0);
 					tempObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Nurse) {
+			} else if (type == (int)BarrierNames_Avoid.Nurse) {
 				// 护士放置的位置
 				tempObject.transform.localPosition = new Vector3(-1.2f,0.2f,0);
 				tempObject.transform.localRotation = Quaternion.Euler(0,90f,0);
-			} else if ((int)type == 6) {
+			} else if (type == 6) {
 				tempObject.transform.localPosition = new Vector3(0f,0f,0);
 				tempObject.transform.localRotation = Quaternion.Euler(0,180f,0);
 			} else {
@@ -614,35 +614,35 @@ public class Road : MonoBehaviour {
 			// 添加到集合
 			m_ObjectList.Add(tempObject);
 			// 添加列表
-			if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Dog) {
+			if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Dog) {
 				if (!m_DogBarrierPointList.Contains(availablePointLists[0])) {
 					m_DogBarrierPointList.Add(availablePointLists[0]);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Granny) {
+			} else if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Granny) {
 				if (!m_GrandyBarrierPointList.Contains(availablePointLists[0])) {
 					m_GrandyBarrierPointList.Add(availablePointLists[0]);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Candy) {
+			} else if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Candy) {
 				if (!m_CandyBarrierPointList.Contains(availablePointLists[0])) {
 					m_CandyBarrierPointList.Add(availablePointLists[0]);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Fish) {
+			} else if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Fish) {
 				if (!m_FishBarrierPointList.Contains(availablePointLists[0])) {
 					m_FishBarrierPointList.Add(availablePointLists[0]);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Barrier_Avoid_Teddy) {
+			} else if (type == (int)BarrierNames_Avoid.Barrier_Avoid_Teddy) {
 				if (!m_PandaBarrierPointList.Contains(availablePointLists[0])) {
 					m_PandaBarrierPointList.Add(availablePointLists[0]);
 				}
-			} else if ((int)type == (int)BarrierNames_Avoid.Nurse) {
+			} else if (type == (int)BarrierNames_Avoid.Nurse) {
                 if (!m_NurseBarrierPointList.Contains(availablePointLists[0])) {
                     m_NurseBarrierPointList.Add(availablePointLists[0]);
                 }
             }
 			int valuevalue = UnityEngine.Random.Range(0, 101);
 			// 出现金币的障碍物区域
-			if ((int)type != (int)BarrierNames_Avoid.Barrier_Avoid_Teddy && (int)type != (int)BarrierNames_Avoid.Barrier_Avoid_Fish 
-			    && (int)type != (int)BarrierNames_Avoid.Nurse && p_randomCount == 1 && valuevalue <= 30) { // 只能是产出单个障碍物时候
+			if (type != (int)BarrierNames_Avoid.Barrier_Avoid_Teddy && type != (int)BarrierNames_Avoid.Barrier_Avoid_Fish 
+			    && type != (int)BarrierNames_Avoid.Nurse && p_randomCount == 1 && valuevalue <= 30) { // 只能是产出单个障碍物时候
 				switch(randvalue) {
 				case 0:
 					// 金币产生位置：左侧
@@ -864,7 +864,7 @@ public class Road : MonoBehaviour {
 			int barrierDirectType = 0;
 			int vPlayerPref = UnityEngine.Random.Range(0, 101);
 			// 把障碍物添加到一个新的集合中，在进行随机筛选
-			if ((int)type == (int)BarrierNames_Direct.Barrier_Stand || (int)type == (int)BarrierNames_Direct.Barrier_Stand_Plus) {
+			if (type == (int)BarrierNames_Direct.Barrier_Stand || type == (int)BarrierNames_Direct.Barrier_Stand_Plus) {
 				if (!m_StandBarrierPointList.Contains(availablePointLists[i])) {
 					m_StandBarrierPointList.Add(availablePointLists[i]);
 				}
@@ -873,7 +873,7 @@ public class Road : MonoBehaviour {
 					CreateJumpGold(availablePointLists[i],jumpBroadLocation);
 				}
 			}
-			else if ((int)type == (int)BarrierNames_Direct.Jump_Barrier_Left) {
+			else if (type == (int)BarrierNames_Direct.Jump_Barrier_Left) {
 				if (!m_LeftBarrierPointList.Contains(availablePointLists[i])) {
 					m_LeftBarrierPointList.Add(availablePointLists[i]);
 				}
@@ -885,7 +885,7 @@ public class Road : MonoBehaviour {
 				barrierDirectTypes = BarrierDirectTypes.Wave;
 				barrierDirectType = 1;
 			}
-			else if ((int)type == (int)BarrierNames_Direct.Jump_Barrier_Right) {
+			else if (type == (int)BarrierNames_Direct.Jump_Barrier_Right) {
 				if (!m_RightBarrierPointList.Contains(availablePointLists[i])) {
 					m_RightBarrierPointList.Add(availablePointLists[i]);
 				}
@@ -1319,7 +1319,7 @@ public class Road : MonoBehaviour {
 		List<GameObject> availableList = new List<GameObject>();
 		for (int i = 0; i < objList.Count; ++i) {
 			if (objList[i].active == false) {
-				availableList.Add(objList[i] as GameObject);
+				availableList.Add(objList[i]);
 			}
 		}
 		return availableList;
