@@ -123,7 +123,7 @@ public class Road : MonoBehaviour {
 	/// <summary>
 	/// Scratch offset reused across CreateBarrier calls.
 	/// </summary>
-	private Vector3 v1 = Vector3.zero;
+	private Vector3 barrierOffset = Vector3.zero;
 
 	//	 位置类型，靠左(-1)，中间(0)，靠右(1)
 	int locationType;
@@ -270,9 +270,9 @@ public class Road : MonoBehaviour {
 				avoidlist.AddRange(m_CandyBarrierPointList);
 				avoidlist.AddRange(m_PandaBarrierPointList);
 				// 判断路面上放满了
-				bool bl1 = list.Count >= AllPoints.Length;
-				bool bl2 = avoidlist.Count >= AvoidAllPoints.Length;
-				if (bl1 && bl2) {
+				bool isRoadFull = list.Count >= AllPoints.Length;
+				bool isAvoidFull = avoidlist.Count >= AvoidAllPoints.Length;
+				if (isRoadFull && isAvoidFull) {
 					break;
 				}
 				switch(barrierLists[i]) {
@@ -466,8 +466,8 @@ public class Road : MonoBehaviour {
 		// reaches 2 because maxNum is 1 there. Laps above 3 keep whatever the cap allowed.
 		if (p_lap == 2) {
 			if (p_randomCount == 2) {
-				int p_value1 = UnityEngine.Random.Range(0, 101);
-				if (p_value1 >= 70) {
+				int p_randomValue = UnityEngine.Random.Range(0, 101);
+				if (p_randomValue >= 70) {
 					p_randomCount = 2;
 				} else {
 					p_randomCount = 1;
@@ -475,8 +475,8 @@ public class Road : MonoBehaviour {
 			}
 		} else if (p_lap == 3) {
 			if (p_randomCount == 2) {
-				int p_value1 = UnityEngine.Random.Range(0, 101);
-				if (p_value1 >= 30) {
+				int p_randomValue = UnityEngine.Random.Range(0, 101);
+				if (p_randomValue >= 30) {
 					p_randomCount = 2;
 				} else {
 					p_randomCount = 1;
@@ -639,10 +639,10 @@ public class Road : MonoBehaviour {
                     m_NurseBarrierPointList.Add(availablePointLists[0]);
                 }
             }
-			int valuevalue = UnityEngine.Random.Range(0, 101);
+			int goldRandomValue = UnityEngine.Random.Range(0, 101);
 			// 出现金币的障碍物区域
 			if (type != (int)BarrierNames_Avoid.Barrier_Avoid_Teddy && type != (int)BarrierNames_Avoid.Barrier_Avoid_Fish 
-			    && type != (int)BarrierNames_Avoid.Nurse && p_randomCount == 1 && valuevalue <= 30) { // 只能是产出单个障碍物时候
+			    && type != (int)BarrierNames_Avoid.Nurse && p_randomCount == 1 && goldRandomValue <= 30) { // 只能是产出单个障碍物时候
 				switch(randvalue) {
 				case 0:
 					// 金币产生位置：左侧
@@ -673,10 +673,10 @@ public class Road : MonoBehaviour {
 	void CreateCubeGold() {
         // Builds symmetric z slots 0, ±1 .. ±num, where num is MaxNurseCount rounded up to even
         // and then halved. Example: MaxNurseCount 6 (or 5) gives num 3 and slots
-        // {0,1,-1,2,-2,3,-3}. That is seven entries, more than count can reach, so randAA[i] stays
-        // in range. Multiplied by 7 at placement, they span z -21 to 21 with no two coins sharing
-        // a slot.
-        List<int> randA = new List<int>();
+        // {0,1,-1,2,-2,3,-3}. That is seven entries, more than count can reach, so randSlotList[i]
+        // stays in range. Multiplied by 7 at placement, they span z -21 to 21 with no two coins
+        // sharing a slot.
+        List<int> slotList = new List<int>();
         int numSpecial=0;
         if (MaxNurseCount % 2 == 0)
         {
@@ -687,11 +687,11 @@ public class Road : MonoBehaviour {
             numSpecial = MaxNurseCount + 1;
         }
         int num = numSpecial / 2;
-        randA.Add(0);
+        slotList.Add(0);
         for (int i = 1; i <= num; i++)
         {
-            randA.Add(i);
-            randA.Add(-i);
+            slotList.Add(i);
+            slotList.Add(-i);
         }
         // Integer Random.Range excludes the upper bound, so count runs from MinNurseCount to
         // MaxNurseCount - 1. With the defaults 4 and 6 that is 4 or 5 coins. If the two are equal,
@@ -711,7 +711,7 @@ public class Road : MonoBehaviour {
 		if (NursePoints == null) {
 			return;
 		}
-        List<int> randAA = GetRandList(randA);
+        List<int> randSlotList = GetRandList(slotList);
 		for (int i = 0; i < count ; i++ ) {
 			// Coins beyond the free pool are skipped, so fewer than count may appear.
 			if (i >= 0 && i < availableCoinsLists.Count) {
@@ -720,7 +720,7 @@ public class Road : MonoBehaviour {
 				tempObject.SetActiveRecursively(true);
 				// 金币放置的父节点
 				tempObject.transform.parent = NursePoints.transform;
-                tempObject.transform.localPosition = new Vector3(1.06f, 0.4f, randAA[i]*7);
+                tempObject.transform.localPosition = new Vector3(1.06f, 0.4f, randSlotList[i]*7);
 				tempObject.transform.localRotation = Quaternion.Euler(0, 180f, 0);
 				m_ObjectList.Add(tempObject);
 			}
@@ -739,18 +739,18 @@ public class Road : MonoBehaviour {
 		int value = UnityEngine.Random.Range(0, 100);
 		if (value <= propProbability){
 			// 对象池中不可用
-			List<GameObject> p_availablePointLists = new List<GameObject>();
-			p_availablePointLists.AddRange(m_PropPointList);
-			List<GameObject> p_avaialbelePointLists = GetAvailablePoints(AllPoints, p_availablePointLists);
-			if (p_avaialbelePointLists.Count <= 0) {
+			List<GameObject> p_usedPointLists = new List<GameObject>();
+			p_usedPointLists.AddRange(m_PropPointList);
+			List<GameObject> p_availablePointLists = GetAvailablePoints(AllPoints, p_usedPointLists);
+			if (p_availablePointLists.Count <= 0) {
 				return;
 			}
-			int num = UnityEngine.Random.Range(0,p_avaialbelePointLists.Count);
+			int num = UnityEngine.Random.Range(0,p_availablePointLists.Count);
 			// Props are instantiated, not pooled, so they go into m_DetroyObjectList and are
 			// destroyed in DestroyAllProp. Free points here are AllPoints minus earlier props
 			// only; barrier occupancy is not consulted.
 			GameObject itemObject = (GameObject)Object.Instantiate(propItem);
-			itemObject.transform.parent = p_avaialbelePointLists[num].transform;
+			itemObject.transform.parent = p_availablePointLists[num].transform;
 			itemObject.transform.localPosition = Vector3.zero;
 			itemObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
             // The net local offset after both writes is (0, -0.3, 5).
@@ -759,8 +759,8 @@ public class Road : MonoBehaviour {
 			// 终了所有的障碍物时候需要销毁该对象
 			m_DetroyObjectList.Add(itemObject);
 			// 添加到List
-			if (!m_PropPointList.Contains(p_avaialbelePointLists[num])) {
-				m_PropPointList.Add(p_avaialbelePointLists[num]);
+			if (!m_PropPointList.Contains(p_availablePointLists[num])) {
+				m_PropPointList.Add(p_availablePointLists[num]);
 			}
 		}
 	}
@@ -842,19 +842,19 @@ public class Road : MonoBehaviour {
 				}
 			}
 
-			// v1 is a field, so a type that matches none of these branches keeps the previous
-			// offset. The left board sits 4.68 back, and the right board is also shifted 1.5
+			// barrierOffset is a field, so a type that matches none of these branches keeps the
+			// previous offset. The left board sits 4.68 back, and the right board is also shifted 1.5
 			// sideways.
 			if (type == (int)BarrierNames_Direct.Barrier_Stand_Plus) {
-				v1 = new Vector3(0, 0, 2.4f);
+				barrierOffset = new Vector3(0, 0, 2.4f);
 			} else if (type == (int)BarrierNames_Direct.Jump_Barrier_Left) {
-				v1 = new Vector3(0, 0, -4.68f);
+				barrierOffset = new Vector3(0, 0, -4.68f);
 			} else if (type == (int)BarrierNames_Direct.Jump_Barrier_Right) {
-				v1 = new Vector3(1.5f, 0, -4.68f);
+				barrierOffset = new Vector3(1.5f, 0, -4.68f);
 			} else if (type == (int)BarrierNames_Direct.Barrier_Stand) {
-				v1 = Vector3.zero;
+				barrierOffset = Vector3.zero;
 			}
-			tempObject.transform.localPosition = v1;
+			tempObject.transform.localPosition = barrierOffset;
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			// 终了出路了，要销毁的对象集合
 			m_ObjectList.Add(tempObject);
@@ -862,14 +862,14 @@ public class Road : MonoBehaviour {
 
 			// 当型直接应设置状态位致0，不应该让newplayerGuide判断
 			int barrierDirectType = 0;
-			int vPlayerPref = UnityEngine.Random.Range(0, 101);
+			int goldRandomValue = UnityEngine.Random.Range(0, 101);
 			// 把障碍物添加到一个新的集合中，在进行随机筛选
 			if (type == (int)BarrierNames_Direct.Barrier_Stand || type == (int)BarrierNames_Direct.Barrier_Stand_Plus) {
 				if (!m_StandBarrierPointList.Contains(availablePointLists[i])) {
 					m_StandBarrierPointList.Add(availablePointLists[i]);
 				}
 				// 有一半的可能性生成金币
-				if (vPlayerPref <= 50) {
+				if (goldRandomValue <= 50) {
 					CreateJumpGold(availablePointLists[i],jumpBroadLocation);
 				}
 			}
@@ -878,7 +878,7 @@ public class Road : MonoBehaviour {
 					m_LeftBarrierPointList.Add(availablePointLists[i]);
 				}
 				// 生成金币
-				if (vPlayerPref <= 30) {
+				if (goldRandomValue <= 30) {
 					CreateLineGold(availablePointLists[i],0.5f);
 				}
 				// 换成sort新手引导
@@ -890,7 +890,7 @@ public class Road : MonoBehaviour {
 					m_RightBarrierPointList.Add(availablePointLists[i]);
 				}
 				// 生成金币
-				if (vPlayerPref <= 30) {
+				if (goldRandomValue <= 30) {
 					CreateLineGold(availablePointLists[i],-0.5f);
 				}
 				// 换成sort新手引导
@@ -1200,9 +1200,9 @@ public class Road : MonoBehaviour {
 		// at x ±1, and three or more sit at -1, 0 and 1. The railing barrier goes 2.5 behind them,
 		// with named children hidden so only part of it shows; which children are hidden differs
 		// per shape.
-		int barrierCounts = availableListCounts.Count;
+		int coinCounts = availableListCounts.Count;
 		GameObject tempObject;
-		if (barrierCounts == 1) {
+		if (coinCounts == 1) {
 			tempObject = availableListCounts[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1230,7 +1230,7 @@ public class Road : MonoBehaviour {
 				}
 			}
 			m_ObjectList.Add(tempObject);
-		}else if (barrierCounts == 2) {
+		}else if (coinCounts == 2) {
 			tempObject = availableListCounts[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1263,7 +1263,7 @@ public class Road : MonoBehaviour {
 				}
 			}
 			m_ObjectList.Add(tempObject);
-		}else if (barrierCounts >= 3) {
+		}else if (coinCounts >= 3) {
 			tempObject = availableListCounts[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
