@@ -54,8 +54,8 @@ public class RoadManager : MonoBehaviour
 		
 		// Pool sizes are fixed here. Each clone is parented under AllObjectItemParent and left
 		// inactive until used.
-		int count = 10;
-		for (int i = 0; i < count; i++)
+		int directPoolSize = 10;
+		for (int i = 0; i < directPoolSize; i++)
 		{
 			//铁马生成
 			GameObject tempRailingBarrier = Instantiate(m_GameManager.ItemRailingBarrier) as GameObject;
@@ -91,8 +91,8 @@ public class RoadManager : MonoBehaviour
 		
 		
 		
-		int count2 = 15;
-		for (int j = 0; j < count2; j++)
+		int avoidPoolSize = 15;
+		for (int j = 0; j < avoidPoolSize; j++)
 		{
 			//熊猫生成
 			GameObject tempPanda = Instantiate(m_GameManager.ItemTeddyPanda) as GameObject;	
@@ -126,8 +126,8 @@ public class RoadManager : MonoBehaviour
 			
 		}
 		
-		int count3 = 20;
-		for (int j = 0; j < count3; j++)
+		int nursePoolSize = 20;
+		for (int j = 0; j < nursePoolSize; j++)
 		{
 			
 			//护士生成
@@ -138,8 +138,8 @@ public class RoadManager : MonoBehaviour
 			
 		}
 		
-		int count4 = 6;
-		for (int j = 0; j < count4; j++)
+		int coinPoolSize = 6;
+		for (int j = 0; j < coinPoolSize; j++)
 		{		
 			
 			//左向金生成
