@@ -277,8 +277,7 @@ public  class GameManager:MonoBehaviour {
         else
         {
             //加载默认玩家金币
-            TextAsset xmlAsset = new TextAsset();
-            xmlAsset=(TextAsset)Resources.Load("XML/DefaultPlayerConfig",typeof(TextAsset));
+            TextAsset xmlAsset=(TextAsset)Resources.Load("XML/DefaultPlayerConfig",typeof(TextAsset));
             try
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -289,7 +288,7 @@ public  class GameManager:MonoBehaviour {
                 // the total then reads as 0.
                 foreach (XmlElement item in root)
                 {
-                    int defaultCoin = int.Parse(item.Attributes["defaultCoin"].Value.ToString());
+                    int defaultCoin = int.Parse(item.Attributes["defaultCoin"].Value);
                     PlayerPrefsX.SetIntArray(PlayerCoinKey, new int[] { defaultCoin });
                 }
             }

@@ -128,8 +128,7 @@ public class PropManager : MonoBehaviour {
 	List<Prop> GetPropsConfig(string xml)
 	{
         List<Prop> ret = new List<Prop>();
-        TextAsset xmlcontent = new TextAsset();            
-        xmlcontent = (TextAsset)Resources.Load("XML/"+xml, typeof(TextAsset));
+        TextAsset xmlcontent = (TextAsset)Resources.Load("XML/"+xml, typeof(TextAsset));
         XmlDocument m_xmRes = new XmlDocument();
         m_xmRes.XmlResolver = null;
         m_xmRes.LoadXml(xmlcontent.text);
@@ -138,13 +137,13 @@ public class PropManager : MonoBehaviour {
              Prop tempProp = new Prop();
              tempProp.Name = node.Attributes["name"].Value;
 
-             string[] timeItem = node.Attributes["time"].Value.ToString().Split('|');
+             string[] timeItem = node.Attributes["time"].Value.Split('|');
              tempProp.Time = new int[5];
              // Fewer than five values or a non-numeric entry throws here.
              for (int j = 0; j < 5; j++) {
                  tempProp.Time[j] = int.Parse(timeItem[j]);
              }
-             string[] priceItem = node.Attributes["price"].Value.ToString().Split('|');
+             string[] priceItem = node.Attributes["price"].Value.Split('|');
              tempProp.Price = new int[5];
              for (int j = 0; j < 5; j++)
              {
@@ -152,8 +151,8 @@ public class PropManager : MonoBehaviour {
              }
              
              tempProp.Info = new string[2];
-             tempProp.Info[0] = node.Attributes["info0"].Value.ToString();
-             tempProp.Info[1] = node.Attributes["info1"].Value.ToString();
+             tempProp.Info[0] = node.Attributes["info0"].Value;
+             tempProp.Info[1] = node.Attributes["info1"].Value;
              ret.Add(tempProp);
           }
           return ret;

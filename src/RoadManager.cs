@@ -385,9 +385,8 @@ public class RoadManager : MonoBehaviour
     	private List<string> GetRoadData(string xml)
     	{
         	List<string> result = new List<string>();
-        	TextAsset xmlFile = new TextAsset();
         	// Loads Resources/XML/ plus the name; if the asset is missing, xmlFile is null.
-        	xmlFile = (TextAsset)Resources.Load("XML/" + xml, typeof(TextAsset));
+        	TextAsset xmlFile = (TextAsset)Resources.Load("XML/" + xml, typeof(TextAsset));
 
         	XmlDocument doc = new XmlDocument();
         	// With no resolver, external entities and DTDs are not fetched.
