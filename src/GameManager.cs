@@ -298,8 +298,8 @@ public  class GameManager:MonoBehaviour {
         }
 
         GUIManager.CoinTextShow(GetPlayerTotalCoin());
-        // -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on during play.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen on during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // Must run before any SetGameScore call: it creates the total-coin and total-distance
         // keys, and SetGameScore reads those without a HasKey check.

@@ -113,6 +113,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     /// <summary>Kept in a key=value file: PLAYERPREFS_FILE, or PlayerPrefs.txt in the current folder.</summary>
     public static class PlayerPrefs
     {
