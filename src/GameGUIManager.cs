@@ -767,8 +767,7 @@ public class GameGUIManager : MonoBehaviour
     public int GetCurrentSelectedPlayer()
     {
         // Same mapping as PlayerSelectCheckBoxControl: -2 * id becomes id.
-        int id = int.Parse((Mathf.Abs(TargetPos / 2)).ToString());
-        return id;
+        return int.Parse((Mathf.Abs(TargetPos / 2)).ToString());
     }
 
     public void CameraInit()

@@ -398,8 +398,7 @@ public  class GameManager:MonoBehaviour {
     //获得道具的持续时间
     public int GetPropTime(PropType type)
     {
-        int time = m_PropManager.GetPropTime(type);
-        return time;
+        return m_PropManager.GetPropTime(type);
     }
     //获得游戏中最远距离、最大可吃金币数、最大总分
     public void InitGameScore()

@@ -455,8 +455,7 @@ public class Road : MonoBehaviour {
 			return;
 		}
 
-		int p_randomCount = 1;
-		p_randomCount = GetMinValue(maxNum, availableBarrierLists.Count, availablePointLists.Count);
+		int p_randomCount = GetMinValue(maxNum, availableBarrierLists.Count, availablePointLists.Count);
         //3.1修正,将在防止缺少障碍物的block无障碍物可放问题。
         if (availablePointLists.Count == 1 && maxNum==2&&availableBarrierLists.Count >= 2) {
             p_randomCount = 2;
