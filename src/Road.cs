@@ -773,8 +773,8 @@ public class Road : MonoBehaviour {
 	private void CreateBarrier(List<GameObject> itemList, int minBarrierCount, int maxBarrierCount, int type, List<GameObject> listBarrierPointList, BarrierNames barrierName) {
 		// 销毁障碍物数量区间
 		int barrierCount = UnityEngine.Random.Range(minBarrierCount, maxBarrierCount + 1);
-		List<GameObject> availableListCounts = GetAvailableObjectList(itemList);
-		if (availableListCounts.Count <= 0) {
+		List<GameObject> availableBarrierLists = GetAvailableObjectList(itemList);
+		if (availableBarrierLists.Count <= 0) {
 			return;
 		}
 		// 障碍物放置的范围
@@ -782,15 +782,13 @@ public class Road : MonoBehaviour {
 		if (availablePointLists.Count <= 0) {
 			return;
 		}
-		// 获取实际生成的物体数量
-		int count = availablePointLists.Count - availableListCounts.Count > 0 ? availableListCounts.Count : availablePointLists.Count;
 		// The body runs once: one object, taken from the first free pooled object and placed on
 		// the first free point.
 		for(int i=0; i<1; ++i) {
 			if (availablePointLists.Count <= 0) {
 				return;
 			}
-			GameObject tempObject = availableListCounts[i];
+			GameObject tempObject = availableBarrierLists[i];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[i].transform;
@@ -857,7 +855,6 @@ public class Road : MonoBehaviour {
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			// 终了出路了，要销毁的对象集合
 			m_ObjectList.Add(tempObject);
-			BarrierDirectTypes barrierDirectTypes = BarrierDirectTypes.Jump;
 
 			// 当型直接应设置状态位致0，不应该让newplayerGuide判断
 			int barrierDirectType = 0;
@@ -881,7 +878,6 @@ public class Road : MonoBehaviour {
 					CreateLineGold(availablePointLists[i],0.5f);
 				}
 				// 换成sort新手引导
-				barrierDirectTypes = BarrierDirectTypes.Wave;
 				barrierDirectType = 1;
 			}
 			else if (type == (int)BarrierNames_Direct.Jump_Barrier_Right) {
@@ -893,7 +889,6 @@ public class Road : MonoBehaviour {
 					CreateLineGold(availablePointLists[i],-0.5f);
 				}
 				// 换成sort新手引导
-				barrierDirectTypes = BarrierDirectTypes.Wave;
 				barrierDirectType = 1;
 			}
 			if (barrierDirectType == 1) {
@@ -1104,8 +1099,8 @@ public class Road : MonoBehaviour {
 	/// 创建收集品 X
 	/// </summary>
 	void CreateXGold() {
-		List<GameObject> availableListCounts = GetAvailableObjectList(m_GameManager.ItemXCoinsList);
-		if (availableListCounts.Count <= 0) {
+		List<GameObject> availableCoinsLists = GetAvailableObjectList(m_GameManager.ItemXCoinsList);
+		if (availableCoinsLists.Count <= 0) {
 			return;
 		}
 		// 障碍物放置的区间
@@ -1113,7 +1108,7 @@ public class Road : MonoBehaviour {
 		if (availablePointLists.Count <= 0) {
 			return;
 		}
-		GameObject tempObject = availableListCounts[0];
+		GameObject tempObject = availableCoinsLists[0];
 		// 设置为可见
 		tempObject.SetActiveRecursively(true);
 		tempObject.transform.parent = availablePointLists[0].transform;
@@ -1129,8 +1124,8 @@ public class Road : MonoBehaviour {
 	/// 创建收集品 ThreeLine
 	/// </summary>
 	void CreateThreeLineGold() {
-		List<GameObject> availableListCounts = GetAvailableObjectList(m_GameManager.ItemThreeLineCoinsList);
-		if (availableListCounts.Count <= 0) {
+		List<GameObject> availableCoinsLists = GetAvailableObjectList(m_GameManager.ItemThreeLineCoinsList);
+		if (availableCoinsLists.Count <= 0) {
 			return;
 		}
 		// 障碍物放置的区间
@@ -1138,7 +1133,7 @@ public class Road : MonoBehaviour {
 		if (availablePointLists.Count <= 0) {
 			return;
 		}
-		GameObject tempObject = availableListCounts[0];
+		GameObject tempObject = availableCoinsLists[0];
 		// 设置为可见
 		tempObject.SetActiveRecursively(true);
 		tempObject.transform.parent = availablePointLists[0].transform;
@@ -1156,8 +1151,8 @@ public class Road : MonoBehaviour {
 	void CreateCircleGold() {
 		// Shares ItemAllCoinsList with CreateAllGold. CreateThreeLineGold likewise shares its pool
 		// with CreateCubeGold, so these pairs draw from the same free objects.
-		List<GameObject> availableListCounts = GetAvailableObjectList(m_GameManager.ItemAllCoinsList);
-		if (availableListCounts.Count <= 0) {
+		List<GameObject> availableCoinsLists = GetAvailableObjectList(m_GameManager.ItemAllCoinsList);
+		if (availableCoinsLists.Count <= 0) {
 			return;
 		}
 		// 障碍物放置的区间
@@ -1165,7 +1160,7 @@ public class Road : MonoBehaviour {
 		if (availablePointLists.Count <= 0) {
 			return;
 		}
-		GameObject tempObject = availableListCounts[0];
+		GameObject tempObject = availableCoinsLists[0];
 		// 设置为可见
 		tempObject.SetActiveRecursively(true);
 		tempObject.transform.parent = availablePointLists[0].transform;
@@ -1181,12 +1176,12 @@ public class Road : MonoBehaviour {
 	/// 创建收集品Jump
 	/// </summary>
 	void CreateJumpGold() {
-		List<GameObject> availableListCounts = GetAvailableObjectList(m_GameManager.ItemJumpCoinsList);
-		List<GameObject> tempAvailableListCounts = GetAvailableObjectList(m_GameManager.ItemRailingBarrierList);
-		if (tempAvailableListCounts.Count <= 0) {
+		List<GameObject> availableCoinsLists = GetAvailableObjectList(m_GameManager.ItemJumpCoinsList);
+		List<GameObject> availableBarrierLists = GetAvailableObjectList(m_GameManager.ItemRailingBarrierList);
+		if (availableBarrierLists.Count <= 0) {
 			return;
 		}
-		if (availableListCounts.Count <= 0) {
+		if (availableCoinsLists.Count <= 0) {
 			return;
 		}
 		
@@ -1199,17 +1194,17 @@ public class Road : MonoBehaviour {
 		// at x ±1, and three or more sit at -1, 0 and 1. The railing barrier goes 2.5 behind them,
 		// with named children hidden so only part of it shows; which children are hidden differs
 		// per shape.
-		int coinCounts = availableListCounts.Count;
+		int coinCounts = availableCoinsLists.Count;
 		GameObject tempObject;
 		if (coinCounts == 1) {
-			tempObject = availableListCounts[0];
+			tempObject = availableCoinsLists[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
 			tempObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			// tempObject barrier
-			tempObject = tempAvailableListCounts[0];
+			tempObject = availableBarrierLists[0];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1230,14 +1225,14 @@ public class Road : MonoBehaviour {
 			}
 			m_ObjectList.Add(tempObject);
 		}else if (coinCounts == 2) {
-			tempObject = availableListCounts[0];
+			tempObject = availableCoinsLists[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
 			tempObject.transform.localPosition = new Vector3(-1, 0f, 0f);
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			
-			tempObject = availableListCounts[1];
+			tempObject = availableCoinsLists[1];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1245,7 +1240,7 @@ public class Road : MonoBehaviour {
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			
-			tempObject = tempAvailableListCounts[0];
+			tempObject = availableBarrierLists[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
 			tempObject.transform.localPosition = new Vector3(0f, 0f, -2.5f);
@@ -1263,14 +1258,14 @@ public class Road : MonoBehaviour {
 			}
 			m_ObjectList.Add(tempObject);
 		}else if (coinCounts >= 3) {
-			tempObject = availableListCounts[0];
+			tempObject = availableCoinsLists[0];
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
 			tempObject.transform.localPosition = new Vector3(-1, 0f, 0f);
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			
-			tempObject = availableListCounts[1];
+			tempObject = availableCoinsLists[1];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1278,7 +1273,7 @@ public class Road : MonoBehaviour {
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			
-			tempObject = availableListCounts[2];
+			tempObject = availableCoinsLists[2];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
@@ -1286,7 +1281,7 @@ public class Road : MonoBehaviour {
 			tempObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 			m_ObjectList.Add(tempObject);
 			
-			tempObject = tempAvailableListCounts[0];
+			tempObject = availableBarrierLists[0];
 			// 设置为可见
 			tempObject.SetActiveRecursively(true);
 			tempObject.transform.parent = availablePointLists[0].transform;
