@@ -80,22 +80,22 @@ public class GameAudioControler : MonoBehaviour {
 		this.AttackAudio.audio.PlayOneShot(AttackAudioClip[tempindex]);
 	}
 	public void PlayDeathSound(CharacterTypes CharacterType){
-		AudioClip[] DeadAudio;
+		AudioClip[] deathClips;
 		if(CharacterType == CharacterTypes.Boy){
-			DeadAudio = BoyDeathAudioClip;
+			deathClips = BoyDeathAudioClip;
 		}else if(CharacterType == CharacterTypes.Girl){
-			DeadAudio = GirlDeathAudioClip;
+			deathClips = GirlDeathAudioClip;
 		}else if(CharacterType == CharacterTypes.Cat){
-			DeadAudio = CatDeathAudioClip;
+			deathClips = CatDeathAudioClip;
 		}else if(CharacterType == CharacterTypes.Robot){
-			DeadAudio = RobotDeathAudioClip;
+			deathClips = RobotDeathAudioClip;
 		}else{
-			DeadAudio = UncleDeathAudioClip;
+			deathClips = UncleDeathAudioClip;
 		}
 		// Random.Range with int bounds excludes the maximum, so the index runs from 0 to Length-1.
 		// An empty array still throws on indexing.
-		int tempindex = UnityEngine.Random.Range(0,DeadAudio.Length);
-		this.DeadAudio.audio.PlayOneShot(DeadAudio[tempindex]);
+		int tempindex = UnityEngine.Random.Range(0,deathClips.Length);
+		this.DeadAudio.audio.PlayOneShot(deathClips[tempindex]);
 	}
 	public void PlayJumpSounds(){
 		// The nine clips are reloaded on every call; the count of nine must match the jump_1 to

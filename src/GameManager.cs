@@ -751,8 +751,8 @@ public class NewPlayerGuide : MonoBehaviour
     {
         PlayerPrefsX.SetIntArray(barrierName, new int[] { value });
     }
-    Vector3 forward;
     Vector3 playerForward;
+    Vector3 guideForward;
     Vector3 toOther;
     float dotValue;
     void Update()
@@ -769,12 +769,12 @@ public class NewPlayerGuide : MonoBehaviour
                     // 当距离小于25
                     if ((m_GameManager.Player.transform.position - this.transform.position).magnitude < 25)
                     {
-                        forward = m_GameManager.Player.transform.TransformDirection(Vector3.forward);
-                        playerForward = transform.TransformDirection(Vector3.forward);
+                        playerForward = m_GameManager.Player.transform.TransformDirection(Vector3.forward);
+                        guideForward = transform.TransformDirection(Vector3.forward);
                         // For two unit vectors a difference above 0.1 means the player faces
                         // another way, such as on another road after a turn. The guide is then
                         // hidden and marked as seen.
-                        if ((forward - playerForward).magnitude > 0.1f)//方向不一致时
+                        if ((playerForward - guideForward).magnitude > 0.1f)//方向不一致时
                         {
                             if (m_GuiderGuiObject != null)
                             {
@@ -790,7 +790,7 @@ public class NewPlayerGuide : MonoBehaviour
                         // distance along the player's heading: negative means the obstacle is
                         // still ahead, positive means it has been passed.
                         toOther = m_GameManager.Player.transform.position - this.transform.position;
-                        dotValue = Vector3.Dot(forward, toOther);
+                        dotValue = Vector3.Dot(playerForward, toOther);
                         if (m_GuiderGuiObject != null && dotValue < -0.1f)
                         {
                             ShowOrHideGuider(m_GuiderGuiObject, true);

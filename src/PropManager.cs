@@ -129,10 +129,10 @@ public class PropManager : MonoBehaviour {
 	{
         List<Prop> ret = new List<Prop>();
         TextAsset xmlcontent = (TextAsset)Resources.Load("XML/"+xml, typeof(TextAsset));
-        XmlDocument m_xmRes = new XmlDocument();
-        m_xmRes.XmlResolver = null;
-        m_xmRes.LoadXml(xmlcontent.text);
-         foreach (XmlElement node in m_xmRes.DocumentElement)
+        XmlDocument xmlDoc = new XmlDocument();
+        xmlDoc.XmlResolver = null;
+        xmlDoc.LoadXml(xmlcontent.text);
+         foreach (XmlElement node in xmlDoc.DocumentElement)
           {
              Prop tempProp = new Prop();
              tempProp.Name = node.Attributes["name"].Value;
