@@ -476,7 +476,7 @@ public  class GameManager:MonoBehaviour {
         GUIManager.SetGameScore(bestScore, mostCoin, farthestDistance, totalCoins, totalDistance,totalLap);
     }
     //设置游戏中最远距离、最大可吃金币数、最大总分
-    public void SetGameScore(int score, int distance, int coin,int totalLap)
+    public void SetGameScore(int score, int distance, int coin,int lap)
     {
         int bestScore=0;
         if (PlayerPrefs.HasKey(GlobalVariables.PlayerBestScore))
@@ -519,9 +519,9 @@ public  class GameManager:MonoBehaviour {
             mostLap = PlayerPrefsX.GetIntArray(GlobalVariables.PlayerTotalLap)[0];
         }
         // The lap key keeps the highest lap reached, not a sum, despite its name.
-        if (totalLap > mostLap)
+        if (lap > mostLap)
         {
-            mostLap = totalLap;
+            mostLap = lap;
             PlayerPrefsX.SetIntArray(GlobalVariables.PlayerTotalLap, new int[] { mostLap });
         }
 
